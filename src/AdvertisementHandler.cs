@@ -1,0 +1,11 @@
+using System;
+
+public class AdvertisementHandler
+{
+	public static readonly AdvertisementHandler Instance = new AdvertisementHandler();
+
+	public void init(Action onDone)
+	{
+		AdNetwork.Initialize(onDone);
+	}
+}

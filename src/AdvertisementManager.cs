@@ -1,0 +1,7 @@
+public class AdvertisementManager
+{
+	public void PlayAd(AdId id)
+	{
+		AdNetwork.Show(id.ToString());
+	}
+}

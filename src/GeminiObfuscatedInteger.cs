@@ -1,0 +1,4 @@
+public class GeminiObfuscatedInteger
+{
+	public static int xorFactor;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class IngameController : SceneSingletonRequireExisting<IngameController> {
+	public GameObject Player;
+}

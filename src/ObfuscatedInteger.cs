@@ -1,0 +1,4 @@
+public class ObfuscatedInteger
+{
+	public static int xorFactor;
+}
