@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 using Weldarix.JSON;
 
@@ -38,7 +39,7 @@ public class HttpRequestDispatcher : SceneSingleton<HttpRequestDispatcher>
 
 	private static async Task<string> Post(string url, string body)
 	{
-		HttpResponseMessage response = await client.PostAsync(url, new StringContent(body));
+		HttpResponseMessage response = await client.PostAsync(url, new StringContent(body, Encoding.UTF8, "application/json"));
 		response.EnsureSuccessStatusCode();
 		return await response.Content.ReadAsStringAsync();
 	}
