@@ -107,13 +107,22 @@ public class StartupTests : EngineTest
 		RunUntilScene("mainmenu");
 	}
 
+	/// <summary>
+	/// The error is logged, and the initializer scene stays a while after it.
+	/// </summary>
+	private void AssertStartupStopsWith(string error)
+	{
+		RunUntil(() => log.ToString().Contains(error));
+		Assert.Contains(error, log.ToString());
+		RunSeconds(0.5f);
+		Assert.Equal("initializer", Host.Scene);
+	}
+
 	[Fact]
 	public void UnknownAccessTokenIsReportedAndNoSceneLoads()
 	{
 		Launch("nobody-token");
-		RunUntil(() => log.ToString().Contains("Error: server error invalid_access_token"));
-		RunSeconds(0.5f);
-		Assert.Equal("initializer", Host.Scene);
+		AssertStartupStopsWith("Error: server error invalid_access_token");
 	}
 
 	[Fact]
@@ -121,9 +130,7 @@ public class StartupTests : EngineTest
 	{
 		Scenes.Register(Scenes.FreePrefix());
 		Launch("alice-token");
-		RunUntil(() => log.ToString().Contains("Error: new_session failed"));
-		RunSeconds(0.5f);
-		Assert.Equal("initializer", Host.Scene);
+		AssertStartupStopsWith("Error: new_session failed");
 	}
 
 	[Fact]
