@@ -40,6 +40,9 @@ public class FaceTrajectoryScript : MonoBehaviour {
 		}
 		else {
 			Vector3 rotationAxis = Vector3.Cross(referenceDirection, normalizedDifference);
+			// At 180 degrees the cross product is zero too, so the half turn is made about the
+			// forward axis, the one every other turn in the x-y plane is made about.
+			if (rotationAxis == Vector3.zero) rotationAxis = Vector3.forward;
 			this.transform.rotation = Quaternion.AngleAxis(angle, rotationAxis);
 		}
 

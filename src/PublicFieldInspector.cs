@@ -34,12 +34,12 @@ public class PublicFieldInspector : MonoBehaviour {
                 }
                 else
                 {
-                    // A destroyed GameObject is not a C# null but compares equal to null through
-                    // the overloaded operator, so it needs this second check; fields that are not
-                    // GameObjects cause an InvalidCastException, which is ignored.
+                    // A destroyed object, component or asset is not a C# null but compares equal to
+                    // null through the overloaded operator, so it needs this second check; fields that
+                    // are not engine objects cause an InvalidCastException, which is ignored.
                     try
                     {
-                        GameObject unityObjectObj = (GameObject)obj;
+                        UnityEngine.Object unityObjectObj = (UnityEngine.Object)obj;
                         if (unityObjectObj == null)
                         {
                             Debug.LogError("[" + field.FieldType + "]" + monoBehavior.name + "." + field.Name + " == null", monoBehavior);

@@ -6,6 +6,7 @@ public class SplashScene : MonoBehaviour {
 	public GameObject UNI_PROMPT;
     public List<GameObject> splashObjects;
     public float waitTimePerSplash;
+    private bool loadStarted;
     /// <summary>
     /// The initializer scene loads only after the advertisement handler finishes init.
     /// </summary>
@@ -15,6 +16,9 @@ public class SplashScene : MonoBehaviour {
     }
 
     IEnumerator LoadInitializer() {
+        // Only one load runs: a second one held back from activation would stall every later load.
+        if (loadStarted) yield break;
+        loadStarted = true;
         // Activation waits for the splashes to finish, so the scene loads in the background while
         // they show.
         AsyncOperation async = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("initializer");
@@ -30,7 +34,7 @@ public class SplashScene : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This starts a second load of the initializer, separate from the one started in Start.
+	/// This starts the load of the initializer unless Start has already started it.
 	/// </summary>
 	public void OnGoClicked(){
 		UNI_PROMPT.SetActive (false);

@@ -159,7 +159,8 @@ namespace UnityEngine
 			foreach (Routine r in routines.ToArray()) if (routines.Contains(r) && Ready(r)) Step(r);
 			foreach (AsyncOperation op in loads.ToArray())
 			{
-				if (!op.allowSceneActivation) continue;
+				// A load held back from activation stalls the loads queued after it, as in the engine.
+				if (!op.allowSceneActivation) break;
 				loads.Remove(op);
 				Load(op.scene);
 				op.isDone = true;

@@ -103,6 +103,13 @@ public class ComponentTests : EngineTest
 		Quaternion rotation = obj.transform.rotation;
 		Assert.Equal(-0.7071f, rotation.z, 3);
 		Assert.Equal(0.7071f, rotation.w, 3);
+
+		// Moving right, opposite to the reference, is a half turn about z.
+		obj.transform.position = new Vector3(1, 1, 0);
+		Host.RunFrame(0.1f);
+		rotation = obj.transform.rotation;
+		Assert.Equal(1, rotation.z, 3);
+		Assert.Equal(0, rotation.w, 3);
 	}
 
 	[Fact]
@@ -199,6 +206,7 @@ public class ComponentTests : EngineTest
 	private class Holder : MonoBehaviour
 	{
 		public GameObject target;
+		public Transform place;
 		[AllowedAsNullInInspector]
 		public GameObject optional = null;
 	}
@@ -210,6 +218,7 @@ public class ComponentTests : EngineTest
 		inactive.SetActive(false);
 		Holder holder = inactive.AddComponent<Holder>();
 		holder.target = new GameObject("target");
+		holder.place = new GameObject("place").transform;
 		Assert.True(PublicFieldInspector.InspectPublicFieldsForNulls());
 
 		Object.Destroy(holder.target);
@@ -217,6 +226,11 @@ public class ComponentTests : EngineTest
 		Assert.Contains("inactive.target == null", log.ToString());
 
 		holder.target = new GameObject("target");
+		Object.Destroy(holder.place.gameObject);
+		Assert.False(PublicFieldInspector.InspectPublicFieldsForNulls());
+		Assert.Contains("inactive.place == null", log.ToString());
+
+		holder.place = new GameObject("place").transform;
 		new GameObject("active").AddComponent<Holder>();
 		Assert.False(PublicFieldInspector.InspectPublicFieldsForNulls());
 		Assert.Contains("active.target == null", log.ToString());

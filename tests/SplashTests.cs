@@ -33,11 +33,18 @@ public class SplashTests : EngineTest
 	}
 
 	[Fact]
-	public void GoButtonHidesThePromptAndStartsTheLoad()
+	public void GoButtonHidesThePromptAndTheInitializerLoadsOnce()
 	{
 		SplashScene scene = LoadSplash();
 		scene.OnGoClicked();
 		Assert.False(scene.UNI_PROMPT.activeSelf);
 		Assert.True(scene.splashObjects[0].activeSelf);
+
+		RunSeconds(3.5f);
+		Assert.Equal("initializer", Host.Scene);
+		// No second load is left held back to stall the loads after it.
+		SceneManager.LoadScene("mainmenu");
+		Host.RunFrame(0.1f);
+		Assert.Equal("mainmenu", Host.Scene);
 	}
 }
