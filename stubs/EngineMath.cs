@@ -36,7 +36,7 @@ namespace UnityEngine
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			// A zero axis gives no turn, as in the engine.
-			if (axis == Vector3.zero) return identity;
+			if (axis.normalized == Vector3.zero) return identity;
 			float half = angle * MathF.PI / 360;
 			Vector3 v = axis.normalized * MathF.Sin(half);
 			return new Quaternion(v.x, v.y, v.z, MathF.Cos(half));
