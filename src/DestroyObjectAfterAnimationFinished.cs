@@ -28,8 +28,7 @@ public class DestroyObjectAfterAnimationFinished : MonoBehaviour {
 	private void CheckForDestruction() {
 		bool allDone = true;
 		foreach (Animation animation in animationsToListen) {
-			bool isAnimationPlaying = animation.isPlaying;
-			if (!isAnimationPlaying) continue;
+			if (!animation.isPlaying) continue;
 
 			allDone = false;
 			break;
