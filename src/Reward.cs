@@ -28,7 +28,7 @@ public class Reward
 			string idValue = data.GetString(SingleRewardIdKey);
 			if (!string.IsNullOrEmpty(idValue))
 			{
-				Identifiers.Add(data.GetString(SingleRewardIdKey));
+				Identifiers.Add(idValue);
 			}
 		}
 	}
@@ -63,7 +63,7 @@ public class Reward
 			string v = item.Str;
 			if (!string.IsNullOrEmpty(v))
 			{
-				Identifiers.Add(item.Str);
+				Identifiers.Add(v);
 			}
 		}
 	}
