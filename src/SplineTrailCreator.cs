@@ -81,8 +81,8 @@ public class SplineTrailCreator : MonoBehaviour {
             {
                 // t is the progress along the whole trail, from 0 up to below 1. For example, with
                 // 3 nodes and thickness 2, j=1 on segment 1 gives 3/4.
-                float t = (float)(i * spawnThickness + j) / (float)((transforms.Count - 1) * spawnThickness);
-                float u = (float)j / (float)spawnThickness;
+                float t = (float)(i * spawnThickness + j) / ((transforms.Count - 1) * spawnThickness);
+                float u = (float)j / spawnThickness;
                 Vector3 spawnPos = GetPointWithOffsetFromSplineSegment(knot1, knot2, knot3, knot4, u, UnityEngine.Random.Range(-1.0f, 1.0f) * width * 0.5f * GetScaleForState(t));
                 SpawnObjectToPosition(spawnPos);
             }
@@ -111,8 +111,8 @@ public class SplineTrailCreator : MonoBehaviour {
 
             for (int k = 0; k < samplePointsPerSegment; k++)
             {
-                float u = (float)k / (float)samplePointsPerSegment;
-                float t = (float)(i * samplePointsPerSegment + k) / (float)((transforms.Count - 1) * samplePointsPerSegment);
+                float u = (float)k / samplePointsPerSegment;
+                float t = (float)(i * samplePointsPerSegment + k) / ((transforms.Count - 1) * samplePointsPerSegment);
                 float scaleForState = GetScaleForState(t);
                 Vector3 splinePos = UtilityFunctions.InterpolateFromCatmullRomSpline(knot1, knot2, knot3, knot4, u);
                 UnityEngine.Gizmos.color = UnityEngine.Color.white;
