@@ -3,7 +3,6 @@ using UnityEngine;
 using FMODUnity;
 using System.Collections;
 using System.Collections.Generic;
-using System.Security.Cryptography; 
 
 /* 
  * Initializer plays the startup sound, checks device capabilities,
