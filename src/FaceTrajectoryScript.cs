@@ -6,7 +6,7 @@ using UnityEngine;
 public class FaceTrajectoryScript : MonoBehaviour {
 	//Do not rotate until the difference between last direction and current direction is greater than this threshold
 	public float differenceThreshold = 0.1f;
-	//Object is facing towards this direction when
+	//Object is facing towards this direction when its rotation is identity
 	public Vector3 referenceDirection = Vector3.left;
 	
 	/// <summary>
